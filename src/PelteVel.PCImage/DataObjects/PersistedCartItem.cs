@@ -1,0 +1,11 @@
+using System;
+using PelteVel.PCImage.Models;
+
+namespace PelteVel.PCImage.DataObjects
+{
+    [Serializable]
+    public class PersistedCartItem
+    {
+        public string Id { get; set; }
+    }
+}

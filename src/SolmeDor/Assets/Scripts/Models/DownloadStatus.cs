@@ -1,0 +1,7 @@
+namespace PelteVel.PCImage.Models
+{
+    public enum DownloadStatus
+    {
+        Downloading, Queued, Paused, Error, Completed, Canceled
+    }
+}
