@@ -29,7 +29,7 @@ namespace PelteVel.PCImage.Models
 
 		#region Properties (8) 
 
-		public bool IsFavoriteGroup { get; private set; }
+		public bool IsFavoriteGroup { get { return Offerings.Exists(o => o is FavoriteLinkOffering); } }
 
 		/// <summary>Gets the offering group's globally unique identifier.</summary>
 		public string Id { get { return dataObject.Id; } }
@@ -68,7 +68,6 @@ namespace PelteVel.PCImage.Models
 							else if (item is Models.PCImageServices.Favorite)
 							{
 								offerings.Add(new FavoriteLinkOffering((Models.PCImageServices.Favorite)item));
-								IsFavoriteGroup = true;
 							}
 							else if (item is Models.PCImageServices.Personalization)
 								offerings.Add(new PersonalizationLinkOffering((Models.PCImageServices.Personalization)item));
