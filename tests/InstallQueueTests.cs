@@ -71,8 +71,9 @@ namespace PelteVel.PCImage.Models.Tests
         [Fact]
         public void EveryQueuedJobFailsWhereTheElevatedServiceCannotStart()
         {
-            var apps = new[] { NewApp(false, "touch ran.txt"), NewApp(false, "touch ran.txt") };
-            var jobs = apps.Select(a => installer.GetJob(a.Offering, 1)).ToList();
+            const string Installer = "touch \"$(dirname \"$0\")/ran.txt\"";
+            var machineWide = new[] { NewApp(false, Installer), NewApp(false, Installer) };
+            var jobs = machineWide.Select(a => installer.GetJob(a.Offering, 1)).ToList();
             var completions = Completions(jobs.ToArray());
             ElevatedServiceHost.Instance.IsUnavailable = true;
             try
@@ -84,7 +85,7 @@ namespace PelteVel.PCImage.Models.Tests
                 Assert.True(completions.Wait(TimeSpan.FromSeconds(30)));
 
                 Assert.All(jobs, j => Assert.True(j.Failed && j.Status == InstallationJob.InstallationStatus.Error));
-                Assert.All(apps, a => Assert.False(File.Exists(Path.Combine(a.Folder, "ran.txt"))));
+                Assert.All(machineWide, a => Assert.False(File.Exists(Path.Combine(a.Folder, "ran.txt"))));
             }
             finally
             {
