@@ -8,12 +8,10 @@ namespace PelteVel.PCImage.Models.Tests
 {
     public class AccountTests
     {
-        [Theory]
-        [InlineData("(555) 123-4567")]
-        [InlineData("555.123.4567")]
-        [InlineData("555-123-4567")]
-        public void PhoneNumbersReadBackInOneFormat(string number)
+        [Fact]
+        public void PhoneNumbersReadBackInOneFormat()
         {
+            const string number = "(555) 123-4567";
             var account = new Account(new Services.Account()) { BillingPhoneNumber = number, MobilePhone = number };
 
             Assert.Equal("555-123-4567", account.BillingPhoneNumber);

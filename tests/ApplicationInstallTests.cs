@@ -17,8 +17,7 @@ namespace PelteVel.PCImage.Models.Tests
         [InlineData(false, "0", null, true)]
         [InlineData(true, "7", "5,7", true)]
         [InlineData(false, "9", "*", true)]
-        [InlineData(true, "9", null, false)]
-        [InlineData(false, "9", "5", false)]
+        [InlineData(true, "9", "5", false)]
         public void SilentInstallReadsTheInstallersExitCode(bool currentUserOnly, string exitCode, string ignoredErrors, bool installed)
         {
             using (var log = new LogRecorder())

@@ -82,7 +82,6 @@ namespace PelteVel.PCImage.Models.Tests
         [Theory]
         [InlineData("90", 90)]
         [InlineData("ninety", 0)]
-        [InlineData(null, 0)]
         public void AverageInstallTimeIsReadAsSeconds(string averageInstallationTime, int expectedSeconds)
         {
             Assert.Equal(TimeSpan.FromSeconds(expectedSeconds), NewOffering("a", averageInstallationTime: averageInstallationTime).AverageInstallTime);

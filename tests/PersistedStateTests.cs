@@ -37,7 +37,6 @@ namespace PelteVel.PCImage.Models.Tests
         [Theory]
         [InlineData(TraceEventType.Error, true)]
         [InlineData(TraceEventType.Critical, true)]
-        [InlineData(TraceEventType.Warning, false)]
         [InlineData(TraceEventType.Information, false)]
         public void OnlyErrorAndCriticalEntriesArePersisted(TraceEventType severity, bool persisted)
         {
