@@ -1,6 +1,7 @@
-/* Stand-in for kernel32.dll's WritePrivateProfileString, which Linux does not have. It writes
- * key=value into [section] of an initialization file, creating the file or the section and replacing
- * the key's old value, and keeps the rest of the file. Strings come as UTF-8, as Mono passes them. */
+/* Stand-in for kernel32.dll's WritePrivateProfileString and LocalFree, which Linux does not have.
+ * WritePrivateProfileString writes key=value into [section] of an initialization file, creating the
+ * file or the section and replacing the key's old value, and keeps the rest of the file. Strings come
+ * as UTF-8, as Mono passes them. LocalFree frees what the powrprof stand-in allocated. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -78,4 +79,10 @@ int WritePrivateProfileString(const char *section, const char *key, const char *
 
     free(text);
     return fclose(out) == 0;
+}
+
+void *LocalFree(void *memory)
+{
+    free(memory);
+    return NULL;
 }

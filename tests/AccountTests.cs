@@ -31,6 +31,8 @@ namespace PelteVel.PCImage.Models.Tests
             };
 
             Assert.Equal("Q", account.MiddleInitial);
+            account.MiddleInitial = string.Empty;
+            Assert.Empty(account.MiddleInitial);
             Assert.Null(account.Address.City);
             Assert.Equal("4111111111111111", account.CreditCards.Single().Number);
             Assert.Equal("Ann", account.SubAccounts.Single().FirstName);

@@ -51,6 +51,27 @@ namespace PelteVel.PCImage.Models.Tests
             }
         }
 
+        [Fact]
+        public void RegisteredApplicationWithoutUsageDataStillAppearsInstalled()
+        {
+            var name = TestSupport.NewName("Detected");
+            using (var key = Registry.CurrentUser.CreateSubKey(TestSupport.UninstallPath + @"\" + name))
+            using (Registry.CurrentUser.CreateSubKey(ArpCachePath + @"\" + name))
+            {
+                key.SetValue("DisplayName", name);
+            }
+
+            try
+            {
+                Assert.Equal(InstallationStatus.AppearsInstalled, new ApplicationOffering(new Product { Id = name, RegistryDisplayName = name }).UpdateInstallationStatus());
+            }
+            finally
+            {
+                TestSupport.DeleteUninstallKey(name);
+                Registry.CurrentUser.DeleteSubKeyTree(ArpCachePath + @"\" + name, false);
+            }
+        }
+
         [Theory]
         [InlineData("NotRegisteredAnywhere")]
         [InlineData("")]

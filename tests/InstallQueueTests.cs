@@ -93,7 +93,6 @@ namespace PelteVel.PCImage.Models.Tests
             }
         }
 
-        // Removing the only queued job while paused would wait forever: the paused worker has taken its count.
         [Fact]
         public void RemovedJobIsNotInstalled()
         {
@@ -113,6 +112,27 @@ namespace PelteVel.PCImage.Models.Tests
 
             Assert.True(completions.Wait(TimeSpan.FromSeconds(30)));
             Assert.Equal(new[] { kept }, started);
+        }
+
+        // The paused worker has already taken the only job's count, so that job can't be removed.
+        [Fact]
+        public void RemovingTheJobThatThePausedWorkerHoldsReturnsAndTheJobRunsOnResume()
+        {
+            var job = installer.GetJob(NewApp(installer: "exit 0").Offering, 1);
+            var completions = Completions(job);
+            Thread.Sleep(200); // the worker waits for a job
+            installer.Pause();
+            installer.AddToQueue(job);
+            Thread.Sleep(200); // the worker takes the job's count, then waits for Resume
+
+            var removed = true;
+            var removal = new Thread(() => removed = installer.RemoveFromQueue(job)) { IsBackground = true };
+            removal.Start();
+
+            Assert.True(removal.Join(TimeSpan.FromSeconds(5)));
+            Assert.False(removed);
+            installer.Resume();
+            Assert.True(completions.Wait(TimeSpan.FromSeconds(30)));
         }
     }
 }

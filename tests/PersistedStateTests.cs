@@ -34,6 +34,16 @@ namespace PelteVel.PCImage.Models.Tests
             Assert.False(restored.GetIsInCart("c"));
         }
 
+        [Fact]
+        public void StateWhoseDurationsWereNeverSetIsSaved()
+        {
+            var xml = new StringWriter();
+
+            new XmlSerializer(typeof(BEST.PersistedState)).Serialize(xml, new BEST.PersistedState());
+
+            Assert.Contains("<ClientAppRunCount>0</ClientAppRunCount>", xml.ToString());
+        }
+
         [Theory]
         [InlineData(TraceEventType.Error, true)]
         [InlineData(TraceEventType.Critical, true)]
@@ -43,8 +53,11 @@ namespace PelteVel.PCImage.Models.Tests
             var state = new PersistedState(new BEST.PersistedState());
 
             Logging.WriteLogEntry("Install failed", new InvalidOperationException("disk full"), severity, new System.Collections.Generic.Dictionary<string, object> { { "FeedbackOfferingId", 42 } });
+            var xml = new StringWriter();
+            new XmlSerializer(typeof(BEST.PersistedState)).Serialize(xml, state.StateDataObject);
 
             Assert.Equal(persisted ? 1 : 0, state.PersistedErrors.Count);
+            Assert.Equal(persisted, xml.ToString().Contains("disk full"));
             if (persisted)
             {
                 Assert.Equal(42, state.PersistedErrors[0].AppId);
@@ -63,6 +76,7 @@ namespace PelteVel.PCImage.Models.Tests
             }
 
             Assert.Equal(20, state.PersistedErrors.Count);
+            Assert.Equal(20, state.StateDataObject.PersistedErrors.Count);
             Assert.Equal("error 6", state.PersistedErrors[0].Description);
             Assert.Equal(0, state.PersistedErrors[0].AppId);
         }
@@ -84,6 +98,7 @@ namespace PelteVel.PCImage.Models.Tests
             state.Clear();
             Assert.Empty(state.PersistedCartItems);
             Assert.Empty(state.PersistedErrors);
+            Assert.Empty(state.StateDataObject.PersistedErrors);
             Assert.Equal(0, state.ClientAppRunCount);
         }
     }

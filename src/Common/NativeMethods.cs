@@ -15,6 +15,9 @@ namespace PelteVel.PCImage.Common
 		[DllImport("powrprof.dll")]
 		internal static extern uint PowerSetActiveScheme(IntPtr userRootPowerKey, IntPtr schemeGuid);
 
+		[DllImport("kernel32.dll")]
+		internal static extern IntPtr LocalFree(IntPtr memory);
+
 		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
 		[return: MarshalAs(UnmanagedType.Bool)]
 		private static extern bool WritePrivateProfileString(string section, string key, string value, string filePath);

@@ -23,11 +23,10 @@ namespace PelteVel.PCImage.Models
 			get
 			{
 				IntPtr pszName = default(IntPtr);
+				IntPtr ppGuid = IntPtr.Zero;
 
 				try
 				{
-					IntPtr ppGuid = IntPtr.Zero;
-
 					if (NativeMethods.PowerGetActiveScheme(IntPtr.Zero, ref ppGuid) == 0)
 					{
 						uint bufferSize = 0;
@@ -56,6 +55,7 @@ namespace PelteVel.PCImage.Models
 				finally
 				{
 					Marshal.FreeHGlobal(pszName);
+					NativeMethods.LocalFree(ppGuid);
 				}
 
 				return string.Empty;

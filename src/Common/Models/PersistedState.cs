@@ -173,6 +173,7 @@ namespace PelteVel.PCImage.Models
 		{
 			PersistedFavorites.Clear();
 			PersistedErrors.Clear();
+			state.PersistedErrors.Clear();
 			state.PersistedCartItems.Clear();
 			state.PersistedInstalls.Clear();
 			ClientAppRunCount = 0;
@@ -211,8 +212,12 @@ namespace PelteVel.PCImage.Models
 					ExtendedProperties = new SerializableDictionary<string, object>(e.AdditionalProperties)
 				};
 				while (this.PersistedErrors.Count >= MaxPersistedErrors)
+				{
 					this.PersistedErrors.RemoveAt(0);
+					state.PersistedErrors.RemoveAt(0);
+				}
 				this.PersistedErrors.Add(new PersistedError(persistedError));
+				state.PersistedErrors.Add(persistedError);
 			}
 		}
 

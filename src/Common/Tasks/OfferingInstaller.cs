@@ -112,9 +112,7 @@ namespace PelteVel.PCImage.Models
 				{
 					try
 					{
-						installCountSemaphore.WaitOne();
-						installationQueue.Remove(installJob);
-						removed = true;
+						removed = installCountSemaphore.WaitOne(0) && installationQueue.Remove(installJob);
 					}
 					catch (Exception ex)
 					{

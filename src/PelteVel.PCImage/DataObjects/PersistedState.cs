@@ -26,7 +26,7 @@ namespace PelteVel.PCImage.DataObjects
             get
             {
                 SerializableDictionary<int, double> serializableDictionary = new SerializableDictionary<int, double>();
-                foreach (KeyValuePair<int, TimeSpan> pair in this.InstallDurations)
+                foreach (KeyValuePair<int, TimeSpan> pair in this.InstallDurations ?? new Dictionary<int, TimeSpan>())
                 {
                     serializableDictionary.Add(pair.Key, pair.Value.TotalSeconds);
                 }

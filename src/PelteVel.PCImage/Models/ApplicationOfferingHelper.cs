@@ -148,6 +148,7 @@ namespace PelteVel.PCImage.Models
                 return String.Empty;
             }
             string[] subkeysLM = localMachineSubKey.GetSubKeyNames();
+            localMachineSubKey.Close();
 
             if (subkeysLM == null || subkeysLM.Length <= 0)
             {
@@ -166,7 +167,13 @@ namespace PelteVel.PCImage.Models
                     if (subKey != null && subKey.GetValue(registryDisplayName) != null && regKeyValueData.Match(Convert.ToString(subKey.GetValue(registryDisplayName))).Success)
                     {
                         matchedSubKey = keyName;
+                        subKey.Close();
                         break;
+                    }
+
+                    if (subKey != null)
+                    {
+                        subKey.Close();
                     }
                 }
             }
@@ -181,6 +188,7 @@ namespace PelteVel.PCImage.Models
 
             try
             {
+                installationStatus = InstallationStatus.AppearsInstalled;
                 subKeyLM = regKeyHive.OpenSubKey(currentRegistryPath + @"\" + matchedSubKey);
 
                 if (subKeyLM != null && !String.IsNullOrEmpty(matchedSubKey))
@@ -220,8 +228,6 @@ namespace PelteVel.PCImage.Models
                     usageFrequency = intValue;
                     pcImageSubKeyCU.Close();
                 }
-
-                installationStatus = InstallationStatus.AppearsInstalled;
             }
             catch (Exception ex)
             {
@@ -281,7 +287,7 @@ namespace PelteVel.PCImage.Models
                     }
 
                     string installedPath = regexUninstallString.Match(uninstallString).ToString();
-                    if (!String.IsNullOrEmpty(installedPath))
+                    if (!String.IsNullOrEmpty(installedPath) && File.Exists(installedPath))
                     {
                         installationDate = File.GetCreationTime(installedPath);
                     }

@@ -285,6 +285,7 @@ namespace PelteVel.PCImage.Models
             catch (Exception ex)
             {
                 Logging.WriteLogEntry("File is being used by another process", ex, TraceEventType.Error);
+                postJob.Cancel();
                 postJob.Dispose();
                 return null;
             }
@@ -387,6 +388,10 @@ namespace PelteVel.PCImage.Models
                 if (bitsJob != null)
                 {
                     bitsJob.Suspend();
+                    bitsJob.OnJobError -= BitsJobOnJobError;
+                    bitsJob.OnJobTransferred -= BitsJobOnJobTransferred;
+                    bitsJob.OnJobModified -= BitsJobOnJobModified;
+                    bitsJob.Dispose();
                 }
             }
             catch (NullReferenceException e)
@@ -409,7 +414,7 @@ namespace PelteVel.PCImage.Models
                                         { "Description", e.Error.Description ?? string.Empty },
                                         { "Protocol", e.Error.Protocol ?? string.Empty },
                                         { "ErrorCode", e.Error.ErrorCode },
-                                        { "ErrorContext", e.Error.ErrorContext },
+                                        { "ErrorContext", e.Error.ErrorContext.ToString() },
                                         { "LocalFileName", e.Error.File == null ? string.Empty : e.Error.File.LocalName ?? string.Empty },
                                         { "RemoteNameName", e.Error.File == null ? string.Empty : e.Error.File.RemoteName ?? string.Empty },
                                     };

@@ -201,7 +201,7 @@ namespace PelteVel.PCImage.Models
             }
 
             InstallDuration = DateTime.Now - startTime;
-            InstallSizeBytes = freeSpace - HardDiskInfo.FreeSpace;
+            InstallSizeBytes = freeSpace - Math.Min(freeSpace, HardDiskInfo.FreeSpace);
 
             progressTimer.Stop();
             InvokeInstallationCompleted();

@@ -132,7 +132,9 @@ namespace PelteVel.PCImage.Models
         public static void LaunchControl(string parameters)
         {
             var info = new ProcessStartInfo(Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\control.exe", parameters);
-            Process.Start(info);
+            using (Process.Start(info))
+            {
+            }
         }
         #endregion
     }

@@ -42,13 +42,17 @@ namespace PelteVel.PCImage.Models
         {
             get
             {
-                return Char.ConvertFromUtf32(dataObject.MiddleInitial);
+                return dataObject.MiddleInitial == '\0' ? string.Empty : Char.ConvertFromUtf32(dataObject.MiddleInitial);
             }
             set
             {
                 if (!string.IsNullOrEmpty(value))
                 {
                     this.dataObject.MiddleInitial = Convert.ToChar(value.Substring(0,1));
+                }
+                else
+                {
+                    this.dataObject.MiddleInitial = '\0';
                 }
             }
         }

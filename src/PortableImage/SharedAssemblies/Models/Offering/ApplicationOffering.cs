@@ -446,6 +446,8 @@ namespace PelteVel.PCImage.Models
                                     {
                                         exitCode = offeringProc.ExitCode;
                                     }
+
+                                    offeringProc.Dispose();
                                 }
                             }
                         }
@@ -455,6 +457,11 @@ namespace PelteVel.PCImage.Models
                         if (treatAllErrorCodesAsSuccessful || ignoredErrorCodes.Contains(exitCode))
                         {
                             this.ExecutePostInstallCommands();
+                            if (exitCode == 3010)
+                            {
+                                this.applicationOffering.IsRestartRequired = true;
+                            }
+
                             this.InstallationDate = DateTime.Now;
                             this.OfferingStatus = InstallationStatus.Installed;
 
@@ -606,7 +613,9 @@ namespace PelteVel.PCImage.Models
                     }
                     else
                     {
-                        Process.Start(processStartInfo);
+                        using (Process.Start(processStartInfo))
+                        {
+                        }
                     }
                 }
                 catch (Exception ex)

@@ -30,7 +30,7 @@ namespace PelteVel.PCImage.Models
 
         public bool Equals(VendorInfo other)
         {
-            return Id == other.Id;
+            return other != null && Id == other.Id;
         }
 
         public VendorInfo(DataObjects.VendorInfo infoDataObject)
