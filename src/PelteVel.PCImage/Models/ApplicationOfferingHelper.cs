@@ -18,7 +18,7 @@ namespace PelteVel.PCImage.Models
 {
     public static class ApplicationOfferingHelper
     {
-        private static readonly RegistryKey currentUserRegKey = (RegistryKey)Registry.CurrentUser;
+        private static readonly RegistryKey currentUserRegKey = Registry.CurrentUser;
         private static string currentRegistryPath = String.Empty;
 
         private const string registryLMUninstallPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
@@ -38,13 +38,13 @@ namespace PelteVel.PCImage.Models
                 return;
             }
 
-            string matchedSubKey = IsInstalled(registryDisplayName);
+            string matchedSubKey = FindInstalledSubKey(registryDisplayName);
 
             DateTime date = new DateTime();
 
             if (!String.IsNullOrEmpty(matchedSubKey))
             {
-                RetriveApplicationInstallationDetail(ref installationStatus, ref date, ref installationVersion, ref usageFrequency, matchedSubKey);
+                RetrieveApplicationInstallationDetail(ref installationStatus, ref date, ref installationVersion, ref usageFrequency, matchedSubKey);
             }
             else
             {
@@ -68,26 +68,26 @@ namespace PelteVel.PCImage.Models
         /// </summary>
         /// <param name="offeringName"></param>
         /// <returns>returns the registry sub key which contains the application offering</returns>
-        private static string IsInstalled(string offeringName)
+        private static string FindInstalledSubKey(string offeringName)
         {
             regKeyHive = Registry.LocalMachine;
-            string matchedSubKey = HasUninstallKeyValue(offeringName, registryLMUninstallPath);
+            string matchedSubKey = FindUninstallSubKey(offeringName, registryLMUninstallPath);
 
             if (String.IsNullOrEmpty(matchedSubKey) && Utility.IsOSArchitecture64Bit)
             {
-                matchedSubKey = HasUninstallKeyValue(offeringName, registryLMUninstallPath_64);
+                matchedSubKey = FindUninstallSubKey(offeringName, registryLMUninstallPath_64);
             }
 
             if (String.IsNullOrEmpty(matchedSubKey))
             {
                 regKeyHive = Registry.CurrentUser;
-                matchedSubKey = HasUninstallKeyValue(offeringName, registryCUUninstallPath);
+                matchedSubKey = FindUninstallSubKey(offeringName, registryCUUninstallPath);
             }
 
             return matchedSubKey;
         }
 
-        private static string HasUninstallKeyValue(string offeringName, string registryPath)
+        private static string FindUninstallSubKey(string offeringName, string registryPath)
         {
             if (regKeyHive == null)
             {
@@ -98,10 +98,10 @@ namespace PelteVel.PCImage.Models
 
             try
             {
-                //First Priority: Check for all "MASTER EntriESSSSSS" ie eg:-----> {7D2F625F-16EF-4F06-AE3A-0E5C549F0F55}
+                // First priority: the subkeys named by a product code, e.g. {7D2F625F-16EF-4F06-AE3A-0E5C549F0F55}
                 matchedSubKey = GetMatchedSubKey(registryPath, offeringName, new Regex(@"^(\{.*)", RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace));
 
-                //Second Priority: Check for all but "MASTER EntriESSSSSS" ie eg:-----> {4E32D22E-CB31-4500-82D7-080260FA6EE7}_is1 = Intuit QuickBooks 2012
+                // Second priority: all other subkeys, e.g. {4E32D22E-CB31-4500-82D7-080260FA6EE7}_is1 = Intuit QuickBooks 2012
                 if (String.IsNullOrEmpty(matchedSubKey))
                 {
                     matchedSubKey = GetMatchedSubKey(registryPath, offeringName, new Regex(@"^([^\{].*)", RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace));
@@ -142,15 +142,15 @@ namespace PelteVel.PCImage.Models
 
         private static string GetMatchedSubKey(string registryPath, string keyValueData, Regex regexSubKey)
         {
-            RegistryKey localMachineSubKey = regKeyHive.OpenSubKey(registryPath);
-            if (localMachineSubKey == null)
+            RegistryKey uninstallKey = regKeyHive.OpenSubKey(registryPath);
+            if (uninstallKey == null)
             {
                 return String.Empty;
             }
-            string[] subkeysLM = localMachineSubKey.GetSubKeyNames();
-            localMachineSubKey.Close();
+            string[] subKeyNames = uninstallKey.GetSubKeyNames();
+            uninstallKey.Close();
 
-            if (subkeysLM == null || subkeysLM.Length <= 0)
+            if (subKeyNames == null || subKeyNames.Length <= 0)
             {
                 return String.Empty;
             }
@@ -159,7 +159,7 @@ namespace PelteVel.PCImage.Models
             Regex regKeyValueData = new Regex(keyValueData, RegexOptions.IgnoreCase);
             RegistryKey subKey;
 
-            foreach (string keyName in subkeysLM)
+            foreach (string keyName in subKeyNames)
             {
                 if (regexSubKey == null || regexSubKey.IsMatch(keyName))
                 {
@@ -181,21 +181,21 @@ namespace PelteVel.PCImage.Models
             return matchedSubKey;
         }
 
-        private static void RetriveApplicationInstallationDetail(ref InstallationStatus installationStatus, ref DateTime installationDate, ref String installationVersion, ref int usageFrequency, string matchedSubKey)
+        private static void RetrieveApplicationInstallationDetail(ref InstallationStatus installationStatus, ref DateTime installationDate, ref String installationVersion, ref int usageFrequency, string matchedSubKey)
         {
-            RegistryKey subKeyLM = null;
-            RegistryKey pcImageSubKeyCU = null;
+            RegistryKey uninstallSubKey = null;
+            RegistryKey arpCacheSubKey = null;
 
             try
             {
                 installationStatus = InstallationStatus.AppearsInstalled;
-                subKeyLM = regKeyHive.OpenSubKey(currentRegistryPath + @"\" + matchedSubKey);
+                uninstallSubKey = regKeyHive.OpenSubKey(currentRegistryPath + @"\" + matchedSubKey);
 
-                if (subKeyLM != null && !String.IsNullOrEmpty(matchedSubKey))
+                if (uninstallSubKey != null && !String.IsNullOrEmpty(matchedSubKey))
                 {
-                    if (subKeyLM.GetValue("InstallDate") != null)
+                    if (uninstallSubKey.GetValue("InstallDate") != null)
                     {
-                        SetInstalledDate(out installationDate, subKeyLM.GetValue("InstallDate"));
+                        SetInstalledDate(out installationDate, uninstallSubKey.GetValue("InstallDate"));
                     }
                     else
                     {
@@ -203,30 +203,28 @@ namespace PelteVel.PCImage.Models
                     }
 
 
-                    if (subKeyLM.GetValue("DisplayVersion") != null)
+                    if (uninstallSubKey.GetValue("DisplayVersion") != null)
                     {
-                        installationVersion = Convert.ToString(subKeyLM.GetValue("DisplayVersion"));
+                        installationVersion = Convert.ToString(uninstallSubKey.GetValue("DisplayVersion"));
                     }
-                    else if (!String.IsNullOrEmpty(Convert.ToString(subKeyLM.GetValue("VersionMajor", string.Empty))))
+                    else if (!String.IsNullOrEmpty(Convert.ToString(uninstallSubKey.GetValue("VersionMajor", string.Empty))))
                     {
-                        installationVersion = Convert.ToString(subKeyLM.GetValue("VersionMajor", string.Empty)) + "." + Convert.ToString(subKeyLM.GetValue("VersionMinor", string.Empty));
+                        installationVersion = Convert.ToString(uninstallSubKey.GetValue("VersionMajor", string.Empty)) + "." + Convert.ToString(uninstallSubKey.GetValue("VersionMinor", string.Empty));
                     }
                     else
                     {
                         installationVersion = String.Empty;
                     }
 
-                    subKeyLM.Close();
+                    uninstallSubKey.Close();
                 }
 
-                pcImageSubKeyCU = currentUserRegKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Management\ARPCache\" + matchedSubKey);
-                if (pcImageSubKeyCU != null)
+                arpCacheSubKey = currentUserRegKey.OpenSubKey(arpCachePath + @"\" + matchedSubKey);
+                if (arpCacheSubKey != null)
                 {
-                    byte[] byteArrayWithValue = (byte[])pcImageSubKeyCU.GetValue("SlowInfoCache");
-                    byte[] fourBytes = new byte[] { byteArrayWithValue[24], byteArrayWithValue[25], byteArrayWithValue[26], byteArrayWithValue[27] };
-                    int intValue = BitConverter.ToInt32(fourBytes, 0);
-                    usageFrequency = intValue;
-                    pcImageSubKeyCU.Close();
+                    byte[] slowInfoCache = (byte[])arpCacheSubKey.GetValue("SlowInfoCache");
+                    usageFrequency = BitConverter.ToInt32(slowInfoCache, 24);
+                    arpCacheSubKey.Close();
                 }
             }
             catch (Exception ex)
@@ -235,16 +233,16 @@ namespace PelteVel.PCImage.Models
             }
             finally
             {
-                if (subKeyLM != null)
+                if (uninstallSubKey != null)
                 {
-                    subKeyLM.Close();
-                    subKeyLM = null;
+                    uninstallSubKey.Close();
+                    uninstallSubKey = null;
                 }
 
-                if (pcImageSubKeyCU != null)
+                if (arpCacheSubKey != null)
                 {
-                    pcImageSubKeyCU.Close();
-                    pcImageSubKeyCU = null;
+                    arpCacheSubKey.Close();
+                    arpCacheSubKey = null;
                 }
             }
         }
@@ -266,24 +264,24 @@ namespace PelteVel.PCImage.Models
 
         private static void GetLastAccessDateFromFile(ref DateTime installationDate, string matchedSubKey)
         {
-            RegistryKey subKeyLM = null;
+            RegistryKey uninstallSubKey = null;
             string uninstallString = String.Empty;
 
             try
             {
                 if (!String.IsNullOrEmpty(matchedSubKey) && !String.IsNullOrEmpty(currentRegistryPath))
                 {
-                    subKeyLM = regKeyHive.OpenSubKey(currentRegistryPath + @"\" + matchedSubKey);
+                    uninstallSubKey = regKeyHive.OpenSubKey(currentRegistryPath + @"\" + matchedSubKey);
                     Regex regexUninstallString = new Regex(@"([a-z]{1}\:.*\\\w*\.[a-z]{3})", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant);
 
-                    if (!String.IsNullOrEmpty(subKeyLM.GetValue("DisplayIcon", string.Empty).ToString()))
+                    if (!String.IsNullOrEmpty(uninstallSubKey.GetValue("DisplayIcon", string.Empty).ToString()))
                     {
-                        uninstallString = subKeyLM.GetValue("DisplayIcon", string.Empty).ToString();
+                        uninstallString = uninstallSubKey.GetValue("DisplayIcon", string.Empty).ToString();
                     }
 
-                    if ((String.IsNullOrEmpty(uninstallString)) && !String.IsNullOrEmpty(subKeyLM.GetValue("UninstallString", string.Empty).ToString()))
+                    if ((String.IsNullOrEmpty(uninstallString)) && !String.IsNullOrEmpty(uninstallSubKey.GetValue("UninstallString", string.Empty).ToString()))
                     {
-                        uninstallString = subKeyLM.GetValue("UninstallString", string.Empty).ToString();
+                        uninstallString = uninstallSubKey.GetValue("UninstallString", string.Empty).ToString();
                     }
 
                     string installedPath = regexUninstallString.Match(uninstallString).ToString();
@@ -299,10 +297,10 @@ namespace PelteVel.PCImage.Models
             }
             finally
             {
-                if (subKeyLM != null)
+                if (uninstallSubKey != null)
                 {
-                    subKeyLM.Close();
-                    subKeyLM = null;
+                    uninstallSubKey.Close();
+                    uninstallSubKey = null;
                 }
             }
         }
