@@ -38,10 +38,7 @@ namespace PelteVel.PCImage.Models
 							if (pszName != IntPtr.Zero)
 							{
 								if (NativeMethods.PowerReadFriendlyName(IntPtr.Zero, ppGuid, IntPtr.Zero, IntPtr.Zero, pszName, ref bufferSize) == 0)
-								{
-									string powerPlanName = Marshal.PtrToStringUni(pszName);
-									return powerPlanName;
-								}
+									return Marshal.PtrToStringUni(pszName);
 							}
 							else
 								throw new Exception();

@@ -50,10 +50,7 @@ namespace PelteVel.PCImage.Models
 					if (state.PersistedErrors != null)
 					{
 						foreach (BEST.PersistedError item in state.PersistedErrors)
-						{
-							PersistedError winMediaItem = new PersistedError(item);
-							persistedErrors.Add(winMediaItem);
-						}
+							persistedErrors.Add(new PersistedError(item));
 					}
 					else
 						state.PersistedErrors = new List<BEST.PersistedError>();

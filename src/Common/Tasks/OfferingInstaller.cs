@@ -80,9 +80,7 @@ namespace PelteVel.PCImage.Models
 		/// <summary>Gets a job specifying the given offering and its priority.</summary>
 		public InstallationJob GetJob(Offering off, int priority)
 		{
-			var installationJob = new InstallationJob(off) { Priority = priority };
-
-			return installationJob;
+			return new InstallationJob(off) { Priority = priority };
 		}
 
 		/// <summary>Pauses the current install offering thread.</summary>

@@ -17,8 +17,7 @@ namespace PelteVel.PCImage.Models
         {
             get
             {
-                string shortcutDirectory = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                return shortcutDirectory;
+                return Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             }
         }
 

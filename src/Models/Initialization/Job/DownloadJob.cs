@@ -138,13 +138,10 @@ namespace PelteVel.PCImage.Models
         {
             get
             {
-                int dlJobPriority;
                 lock (priorityLock)
                 {
-                    dlJobPriority = priority;
+                    return priority;
                 }
-
-                return dlJobPriority;
             }
 
             set

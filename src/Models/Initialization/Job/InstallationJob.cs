@@ -74,14 +74,10 @@ namespace PelteVel.PCImage.Models
         {
             get
             {
-                int insJobPriority;
-
                 lock (priorityLock)
                 {
-                    insJobPriority = priority;
+                    return priority;
                 }
-
-                return insJobPriority;
             }
 
             set

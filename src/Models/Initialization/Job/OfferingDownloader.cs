@@ -46,13 +46,10 @@ namespace PelteVel.PCImage.Models
         {
             get
             {
-                bool result;
                 lock (downloadQueue)
                 {
-                    result = downloadQueue.Count > 0;
+                    return downloadQueue.Count > 0;
                 }
-
-                return result;
             }
         }
 

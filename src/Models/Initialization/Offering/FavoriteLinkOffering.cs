@@ -97,10 +97,10 @@ namespace PelteVel.PCImage.Models
         /// <returns>The updated installation status.</returns>
         public override InstallationStatus UpdateInstallationStatus()
         {
-            var url = GetFavoritePath(FavoriteName);
-            if (File.Exists(url))
+            var favoritePath = GetFavoritePath(FavoriteName);
+            if (File.Exists(favoritePath))
             {
-                InstallationDate = File.GetCreationTime(url);
+                InstallationDate = File.GetCreationTime(favoritePath);
                 OfferingStatus = InstallationStatus.Installed;
             }
             else
@@ -120,8 +120,7 @@ namespace PelteVel.PCImage.Models
 
             var favoritesPath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
             var favoritePath = Path.ChangeExtension(Path.Combine(favoritesPath, title), "url");
-            var installed = NativeMethods.WriteToFile("InternetShortcut", "URL", url.AbsoluteUri, favoritePath);
-            return installed;
+            return NativeMethods.WriteToFile("InternetShortcut", "URL", url.AbsoluteUri, favoritePath);
         }
 
         private static string GetFavoritePath(string title)
@@ -135,8 +134,7 @@ namespace PelteVel.PCImage.Models
             title = title.Replace("\uE514", string.Empty);
 
             var favoritesPath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
-            var favoritePath = Path.ChangeExtension(Path.Combine(favoritesPath, title), "url");
-            return favoritePath;
+            return Path.ChangeExtension(Path.Combine(favoritesPath, title), "url");
         }
         #endregion
     }

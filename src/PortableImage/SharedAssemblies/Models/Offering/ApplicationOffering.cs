@@ -402,8 +402,7 @@ namespace PelteVel.PCImage.Models
                         foreach (var ignoredErrorCode in this.IgnoredErrorCodes)
                         {
                             int ignoredErrorCodeAsInt;
-                            var parsed = int.TryParse(ignoredErrorCode, out ignoredErrorCodeAsInt);
-                            if (parsed)
+                            if (int.TryParse(ignoredErrorCode, out ignoredErrorCodeAsInt))
                             {
                                 ignoredErrorCodes.Add(ignoredErrorCodeAsInt);
                             }

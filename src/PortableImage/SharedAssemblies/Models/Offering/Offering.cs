@@ -134,9 +134,8 @@ namespace PelteVel.PCImage.Models
             {
                 if (this.averageInstallTime == null)
                 {
-                    long tempInstallTime;
-                    var parsed = Int64.TryParse(this.BaseOffering.AverageInstallationTime, out tempInstallTime);
-                    this.averageInstallTime = parsed ? TimeSpan.FromSeconds(tempInstallTime) : TimeSpan.Zero;
+                    long seconds;
+                    this.averageInstallTime = Int64.TryParse(this.BaseOffering.AverageInstallationTime, out seconds) ? TimeSpan.FromSeconds(seconds) : TimeSpan.Zero;
                 }
 
                 return this.averageInstallTime.GetValueOrDefault(TimeSpan.Zero);
