@@ -45,20 +45,20 @@ namespace PelteVel.PCImage.Common
 		}
 
 		/// <summary>Splits a phone number's digits into area code, exchange and the last four digits.</summary>
-		public static void SplitPhoneNumberIntoParts(string phoneNumber, out string areaCode, out string exchange, out string exchangeCode)
+		public static void SplitPhoneNumberIntoParts(string phoneNumber, out string areaCode, out string exchange, out string lineNumber)
 		{
 			var digits = new string((phoneNumber ?? string.Empty).Where(char.IsDigit).ToArray());
 			var exchangeStart = Math.Max(0, digits.Length - 7);
-			var codeStart = Math.Max(0, digits.Length - 4);
+			var lineNumberStart = Math.Max(0, digits.Length - 4);
 			areaCode = digits.Substring(0, exchangeStart);
-			exchange = digits.Substring(exchangeStart, codeStart - exchangeStart);
-			exchangeCode = digits.Substring(codeStart);
+			exchange = digits.Substring(exchangeStart, lineNumberStart - exchangeStart);
+			lineNumber = digits.Substring(lineNumberStart);
 		}
 
 		/// <summary>Joins the parts of a phone number as 555-123-4567.</summary>
-		public static string BuildPhoneNumber(string areaCode, string exchange, string exchangeCode)
+		public static string BuildPhoneNumber(string areaCode, string exchange, string lineNumber)
 		{
-			return string.Join("-", new[] { areaCode, exchange, exchangeCode }.Where(part => !string.IsNullOrEmpty(part)));
+			return string.Join("-", new[] { areaCode, exchange, lineNumber }.Where(part => !string.IsNullOrEmpty(part)));
 		}
 
 		/// <summary>Starts a program, asking Windows to elevate it where <paramref name="elevated"/> is set.</summary>

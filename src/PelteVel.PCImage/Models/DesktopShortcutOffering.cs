@@ -146,13 +146,13 @@ namespace PelteVel.PCImage.Models
             logComment.Append("\r\nShortcut Target: ");
             logComment.Append(TargetPath);
 
-            Dictionary<string, object> dic = new Dictionary<string, object>
+            Dictionary<string, object> analyticsData = new Dictionary<string, object>
             {
                     { "FeedbackOfferingId", this.FeedbackOfferingId },
                     { "Stack Trace", ex.StackTrace }
             };
 
-            Logging.WriteLogEntry(logComment.ToString(), System.Diagnostics.TraceEventType.Error,dic);
+            Logging.WriteLogEntry(logComment.ToString(), System.Diagnostics.TraceEventType.Error,analyticsData);
         }
 
         /// <summary>

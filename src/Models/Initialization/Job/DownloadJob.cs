@@ -264,10 +264,10 @@ namespace PelteVel.PCImage.Models
                 }
             }
             
-            var postJob = bitsManager.CreateJob("PC Image Download", JobType.Download);
-            postJob.Description = offering.DefaultName;
-            postJob.Priority = JobPriority.Foreground;
-            postJob.NotificationFlags = NotificationFlags.JobTransferred | NotificationFlags.JobError | NotificationFlags.JobModified;
+            var newJob = bitsManager.CreateJob("PC Image Download", JobType.Download);
+            newJob.Description = offering.DefaultName;
+            newJob.Priority = JobPriority.Foreground;
+            newJob.NotificationFlags = NotificationFlags.JobTransferred | NotificationFlags.JobError | NotificationFlags.JobModified;
             var localPath = Path.GetDirectoryName(localDownloadFilePath);
             if (!Directory.Exists(localPath))
             {
@@ -276,14 +276,14 @@ namespace PelteVel.PCImage.Models
 
             try
             {
-                postJob.AddFile(remoteFilePath, localDownloadFilePath);
-                return postJob;
+                newJob.AddFile(remoteFilePath, localDownloadFilePath);
+                return newJob;
             }
             catch (Exception ex)
             {
                 Logging.WriteLogEntry("File is being used by another process", ex, TraceEventType.Error);
-                postJob.Cancel();
-                postJob.Dispose();
+                newJob.Cancel();
+                newJob.Dispose();
                 return null;
             }
         }
@@ -376,9 +376,9 @@ namespace PelteVel.PCImage.Models
         /// <summary>
         /// Releases unmanaged and - optionally - managed resources
         /// </summary>
-        /// <param name="resourceFlag"><c>true</c> to release both unmanaged and managed resources;</param>
-        /// <param name="resourceFlag"><c>false</c> to release only unmanaged resources.</param>
-        protected virtual void Dispose(bool resourceFlag)
+        /// <param name="disposing"><c>true</c> to release both unmanaged and managed resources;
+        /// <c>false</c> to release only unmanaged resources.</param>
+        protected virtual void Dispose(bool disposing)
         {
             try
             {
@@ -487,8 +487,8 @@ namespace PelteVel.PCImage.Models
             {
                 try
                 {
-                    var listpath = Path.GetDirectoryName(localDownloadFilePath);
-                    var extractRoot = Path.GetFullPath(string.IsNullOrEmpty(listpath) ? "." : listpath);
+                    var downloadFolder = Path.GetDirectoryName(localDownloadFilePath);
+                    var extractRoot = Path.GetFullPath(string.IsNullOrEmpty(downloadFolder) ? "." : downloadFolder);
                     using (ZipFile zip = new ZipFile(localDownloadFilePath))
                     {
                         foreach (ZipEntry entry in zip)
@@ -499,7 +499,7 @@ namespace PelteVel.PCImage.Models
                             }
                         }
 
-                        zip.ExtractAll(listpath, ExtractExistingFileAction.OverwriteSilently);
+                        zip.ExtractAll(downloadFolder, ExtractExistingFileAction.OverwriteSilently);
                     }
 
                     var application = offering as ApplicationOffering;
@@ -507,7 +507,7 @@ namespace PelteVel.PCImage.Models
                     {
                         if (!application.HasNativeInstaller && !application.HasSilentInstaller)
                         {
-                            Directory.Delete(listpath, true);
+                            Directory.Delete(downloadFolder, true);
                             throw new FileNotFoundException("Installer files could not be located after extraction.");
                         }
                     }

@@ -12,7 +12,7 @@ namespace PelteVel.PCImage.Models
     {
         #region Fields
         /// <summary>
-        /// BitsMnager object used to find the bits job
+        /// BitsManager object used to find the bits job
         /// </summary>
         private readonly BitsManager bitsManager = new BitsManager();
 
@@ -62,7 +62,7 @@ namespace PelteVel.PCImage.Models
         public bool IsPaused { get; set; }
         #endregion
 
-        #region MyRegion
+        #region Methods
         
         /// <summary>
         /// Adds the specified job to the internal queue and registers for completion notification.

@@ -87,26 +87,26 @@ namespace PelteVel.PCImage.Models
             {
                 string areaCode;
                 string exchange;
-                string exchangeCode;
+                string lineNumber;
                 PelteVel.PCImage.Common.Utility.SplitPhoneNumberIntoParts(
                     this.dataObject.PhoneAreaCode + this.dataObject.PhoneNumber,
                     out areaCode,
                     out exchange,
-                    out exchangeCode);
-                return PelteVel.PCImage.Common.Utility.BuildPhoneNumber(areaCode, exchange, exchangeCode);
+                    out lineNumber);
+                return PelteVel.PCImage.Common.Utility.BuildPhoneNumber(areaCode, exchange, lineNumber);
             }
             set
             {
                 string areaCode;
                 string exchange;
-                string exchangeCode;
+                string lineNumber;
                 PelteVel.PCImage.Common.Utility.SplitPhoneNumberIntoParts(
                     value,
                     out areaCode,
                     out exchange,
-                    out exchangeCode);
+                    out lineNumber);
                 this.dataObject.PhoneAreaCode = areaCode;
-                this.dataObject.PhoneNumber = exchange + "-" + exchangeCode;
+                this.dataObject.PhoneNumber = exchange + "-" + lineNumber;
             }
         }
 
@@ -120,26 +120,26 @@ namespace PelteVel.PCImage.Models
             {
                 string areaCode;
                 string exchange;
-                string exchangeCode;
+                string lineNumber;
                 PelteVel.PCImage.Common.Utility.SplitPhoneNumberIntoParts(
                     this.dataObject.CellPhoneAreaCode + this.dataObject.CellPhoneNumber,
                     out areaCode,
                     out exchange,
-                    out exchangeCode);
-                return PelteVel.PCImage.Common.Utility.BuildPhoneNumber(areaCode, exchange, exchangeCode);
+                    out lineNumber);
+                return PelteVel.PCImage.Common.Utility.BuildPhoneNumber(areaCode, exchange, lineNumber);
             }
             set
             {
                 string areaCode;
                 string exchange;
-                string exchangeCode;
+                string lineNumber;
                 PelteVel.PCImage.Common.Utility.SplitPhoneNumberIntoParts(
                     value,
                     out areaCode,
                     out exchange,
-                    out exchangeCode);
+                    out lineNumber);
                 this.dataObject.CellPhoneAreaCode = areaCode;
-                this.dataObject.CellPhoneNumber = exchange + "-" + exchangeCode;
+                this.dataObject.CellPhoneNumber = exchange + "-" + lineNumber;
             }
         }
 
@@ -263,7 +263,7 @@ namespace PelteVel.PCImage.Models
 
         #region Instance Fields
         /// <summary>
-        /// Field for DataObject winding property.
+        /// Field for DataObject backing property.
         /// </summary>
         private PelteVel.PCImage.Models.PCImageServices.Account dataObject;
         #endregion

@@ -135,7 +135,7 @@ namespace PelteVel.PCImage.Models
 
         #region Instance Fields
         /// <summary>
-        /// Field for DataObject winding property.
+        /// Field for DataObject backing property.
         /// </summary>
         private PCImageServices.Address dataObject;
         #endregion

@@ -680,7 +680,7 @@ namespace PelteVel.PCImage.Models
         private List<string> ignoredErrorCodes;
 
         /// <summary>
-        /// Field for commands winding property.
+        /// Field for commands backing property.
         /// </summary>
         private List<string> postInstallCommands;
 
@@ -695,7 +695,7 @@ namespace PelteVel.PCImage.Models
         private string localDownloadFolder;
 
         /// <summary>
-        /// Field for InstallDependencies winding property.
+        /// Field for InstallDependencies backing property.
         /// </summary>
         private List<string> installDependencies;
 
