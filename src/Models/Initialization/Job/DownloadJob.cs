@@ -249,8 +249,8 @@ namespace PelteVel.PCImage.Models
                             Uri remoteUri;
                             if (Uri.TryCreate(bitsFile.RemoteName, UriKind.Absolute, out remoteUri))
                             {
-                                var remoteNoTransfer = remoteUri.GetComponents(UriComponents.Scheme | UriComponents.Host | UriComponents.Port | UriComponents.Path, UriFormat.Unescaped);
-                                if (bitsFile.LocalName == localDownloadFilePath && remoteNoTransfer == remoteFilePath)
+                                var remoteWithoutQuery = remoteUri.GetComponents(UriComponents.Scheme | UriComponents.Host | UriComponents.Port | UriComponents.Path, UriFormat.Unescaped);
+                                if (bitsFile.LocalName == localDownloadFilePath && remoteWithoutQuery == remoteFilePath)
                                 {
                                     return currentJob;
                                 }
